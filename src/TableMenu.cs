@@ -122,11 +122,10 @@ public class TableMenu : MonoBehaviour {
     if (currentPlatform != PlatformInfo.current.id) {
       currentPlatform = PlatformInfo.current.id;
       switch (currentPlatform) {
-        case TPlatformType.MAC:
-        case TPlatformType.LINUX:
-        case TPlatformType.WINDOWS: ProductInfo.current = ProductInfo.ReadFromResource("Tables/nxt"); break;
-        case TPlatformType.OSX:
-        case TPlatformType.OSX_WIDGET: ProductInfo.current = ProductInfo.ReadFromResource("Tables/vex"); break;
+        case TPlatformType.TETRIX:
+        case TPlatformType.NXT: ProductInfo.current = ProductInfo.ReadFromResource("Tables/nxt"); break;
+        case TPlatformType.MATRIX:
+        case TPlatformType.VEX: ProductInfo.current = ProductInfo.ReadFromResource("Tables/vex"); break;
         default: Debug.LogError("Unknown product type; cannot load menu product data!"); Application.Quit(); break;
       }
       // selected_tab is static, so without this reset a tab chosen before a reload would survive.
@@ -137,11 +136,10 @@ public class TableMenu : MonoBehaviour {
 
     // GUI Tab layout per platform
     switch (currentPlatform) {
-      case TPlatformType.MAC:
-      case TPlatformType.LINUX:
-      case TPlatformType.WINDOWS: tabStyle.fixedWidth = 91.0f; break;
-      case TPlatformType.OSX:
-      case TPlatformType.OSX_WIDGET: tabStyle.fixedWidth = 109.0f; break;
+      case TPlatformType.TETRIX:
+      case TPlatformType.NXT: tabStyle.fixedWidth = 91.0f; break;
+      case TPlatformType.MATRIX:
+      case TPlatformType.VEX: tabStyle.fixedWidth = 109.0f; break;
       default: Debug.LogError("Unknown product type; cannot load menu product data!"); Application.Quit(); break;
     }
 
@@ -246,7 +244,7 @@ public class TableMenu : MonoBehaviour {
     var tabs = new[] {ROBOTS_TAB}.Concat((from level in ProductInfo.current.levels select GetLevelCategory(level)).Distinct());
     if (GUILayout2.ListToolbar(ref selected_tab, tabs, tabStyle)) {
       // on switch
-      if (GetLevelCategory(LevelInfo.current) != selected_tab) // switch selection of current level if category has changed
+      if (LevelInfo.current == null || GetLevelCategory(LevelInfo.current) != selected_tab) // switch selection of current level if category has changed
         LevelInfo.current = ProductInfo.current.levels.FirstOrDefault(l => GetLevelCategory(l) == selected_tab); // null if category is empty
       sidebarScroll = Vector2.zero;
       achievementsScroll = Vector2.zero;
