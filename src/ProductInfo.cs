@@ -36,11 +36,12 @@ public class LevelInfo : NamedEntity {
   public SceneRef scene;
   public ImageRef preview;
   public Schematic schematic;
-  [XmlElement("document")] public DocumentRef[] documents;
-  // Both are empty where the attribute is absent.
+  // The documents, achievements and requirements are empty where absent.
+  [XmlElement("document")] public DocumentRef[] documents { get { return documentRefs ?? new DocumentRef[0]; } set { documentRefs = value; } }
   [XmlAttribute] public string[] achievements { get { return achievementSlugs ?? new string[0]; } set { achievementSlugs = value; } }
   [XmlAttribute] public string[] requirements { get { return requirementSlugs ?? new string[0]; } set { requirementSlugs = value; } }
   private string[] achievementSlugs, requirementSlugs;
+  private DocumentRef[] documentRefs;
   [XmlElement("startpoint")] public StartingPoint[] startpoints;
 
   public static StartingPoint currentStartingPoint;

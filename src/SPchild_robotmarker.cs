@@ -19,7 +19,7 @@ public class SPchild_robotmarker : StartPoint
 			// start point's height comes only from the parent.
 			markerPosInRobotLocalSpace.y = currentRobot.position.y;
 			transform.position = transform.parent.rotation * (currentRobot.position - markerPosInRobotLocalSpace) + transform.parent.position; 
-			transform.rotation = currentRobot.rotation * Quaternion.Inverse(markerTransform.rotation) * transform.parent.rotation;
+			transform.rotation = transform.parent.rotation * Quaternion.Inverse(markerTransform.rotation) * currentRobot.rotation;
 		}
 		else
 		{

@@ -148,7 +148,8 @@ public class TableMenu : MonoBehaviour {
       bVersionCheckAlreadyRun = true;
       ((CS2N) Session.current).ListVersions((CS2N.Download[] downloads) =>
       {
-        // Treats the first entry as the newest download; an empty array would throw here.
+        // Treats the first entry as the newest download; with none published there is nothing to offer.
+        if (downloads.Length == 0) return;
         updateVersion = downloads[0].version.ToString();
       Debug.Log ("Current version: " + updateVersion);
         // The update button appears only after the download URL has also arrived, so DOWNLOAD NOW
@@ -497,10 +498,10 @@ public class TableMenu : MonoBehaviour {
       GUILayout.BeginVertical(GUILayout.Width(248));
       GUILayout.Label(GetLevelName(LevelInfo.current), blackTitleTextStyle);
       GUILayout.Label(LevelInfo.current.description, blackTextStyle);
-      if (GUILayout.Button("Specification Document", pdfButtonStyle)) {
+      if (GUILayout.Button("Specification Document", pdfButtonStyle) && LevelInfo.current.documents.Any()) {
         string installDir = Path.GetDirectoryName(Application.dataPath);
         // The document path is the install folder, then the product's document base, then the
-        // level's first document; a level with no documents throws here.
+        // level's first document; a level with no documents opens nothing.
         string docPath = Path.Combine(Path.Combine(installDir, ProductInfo.current.documentbase), LevelInfo.current.documents.First().href);
         Application.OpenURL("file://" + docPath);
         Debug.Log ("PDF button -> " + docPath);
