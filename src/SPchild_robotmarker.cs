@@ -14,11 +14,11 @@ public class SPchild_robotmarker : StartPoint
 
 		if (markerTransform != null)
 		{
-			Vector3 markerPosInRobotLocalSpace = markerTransform.position;
+			Vector3 markerPosAtRobotHeight = markerTransform.position;
 			// Flattening the marker to the robot's height keeps the offset horizontal, so the
 			// start point's height comes only from the parent.
-			markerPosInRobotLocalSpace.y = currentRobot.position.y;
-			transform.position = transform.parent.rotation * (currentRobot.position - markerPosInRobotLocalSpace) + transform.parent.position; 
+			markerPosAtRobotHeight.y = currentRobot.position.y;
+			transform.position = transform.parent.rotation * (currentRobot.position - markerPosAtRobotHeight) + transform.parent.position; 
 			transform.rotation = transform.parent.rotation * Quaternion.Inverse(markerTransform.rotation) * currentRobot.rotation;
 		}
 		else
