@@ -702,7 +702,7 @@ public class RBC : MonoBehaviour
 				Debug.LogWarning("Could not find robot named "+robot);
 				// An unknown robot name falls back to the first entry in the list. This assumes
 				// the list holds at least one robot.
-				RobotInfo .current = RobotInfo.List[0];
+				RobotInfo.current = RobotInfo.List[0];
 			}
 		}
 

@@ -38,10 +38,8 @@ public class RescaleLevelForRobots : MonoBehaviour
 			else
 			{
 				//Other objects need their scale and position to be remapped
-				Vector3 newPos = child.position * scale; 
-				child.position = newPos;
-				Vector3 newScale = child.localScale * scale;
-				child.localScale = newScale;
+				child.position *= scale;
+				child.localScale *= scale;
 			}
 		}
 	}

@@ -170,7 +170,7 @@ public class TableMenu : MonoBehaviour {
   /// login or logout button and the welcome header.
   /// </summary>
   static bool isAnonymous() {
-    return !Session.current.IsOnline() || (Session.current) is GuestSession;
+    return !Session.current.IsOnline() || Session.current is GuestSession;
   }
 
   void adminPasswordPopup(int windowId) {
@@ -253,8 +253,8 @@ public class TableMenu : MonoBehaviour {
 
     GUILayout.EndHorizontal();
 
-    ((Component)robotPreview).gameObject.SetActive(selected_tab == ROBOTS_TAB);
-    ((Behaviour)robotPreview).enabled = GUI.enabled;
+    robotPreview.gameObject.SetActive(selected_tab == ROBOTS_TAB);
+    robotPreview.enabled = GUI.enabled;
 
     GUILayout.Space(vertPad);
     GUILayout.BeginHorizontal();
@@ -395,7 +395,7 @@ public class TableMenu : MonoBehaviour {
       GUILayout.Box (new GUIContent(), whiteDividerStyle, GUILayout.Height(1), GUILayout.ExpandWidth(true));
       // BADGES BOX
       badgesScroll = GUILayout.BeginScrollView(badgesScroll);
-      if( (Session.current is CS2N) && !((CS2N) Session.current).IsOnline()) {
+      if( (Session.current is CS2N) && !Session.current.IsOnline()) {
         GUILayout.Space(10);
         GUILayout.Label("Loading from CS2N...", whiteTextStyle);
       }
@@ -468,7 +468,6 @@ public class TableMenu : MonoBehaviour {
       GUILayout.BeginVertical(robotBannerStyle);
       GUILayout.FlexibleSpace();
       GUILayout.Label(RobotInfo.current.name, whiteTitleTextStyle);
-      statsText.Length = 0;
       // Sizes are in metres and are shown in centimetres, e.g. 0.254 m gives "25 cm"; wheel radius
       // keeps one decimal, so 0.028 m gives "2.8cm".
       statsText.Append("Length: " + (robotStats.bounds.size.z * 100f).ToString("F0") + " cm\n");
